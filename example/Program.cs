@@ -61,14 +61,15 @@ namespace Gx0020Example {
 
 		public static void Main( string[] args )
 		{
+			short minId = short.Parse(args[0]);
 			string[] filters = args[1..5];
 			using ( NpgsqlConnection conn = connect() )
 			{
-				foreach ( string line in list(conn, short.Parse(args[0]), filters, long.Parse(args[5]), long.Parse(args[6])) )
+				foreach ( string line in list(conn, minId, filters, long.Parse(args[5]), long.Parse(args[6])) )
 				{
 					Console.WriteLine(line);
 				}
-				Console.WriteLine(count(conn, short.Parse(args[0]), filters));
+				Console.WriteLine(count(conn, minId, filters));
 			}
 		}
 	}

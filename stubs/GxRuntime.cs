@@ -17,7 +17,7 @@ namespace GeneXus.Web.Security {
 namespace GeneXus.Utils {
 	public class StringUtil
 	{
-		public static string RTrim( string s)
+		public static string RTrim( string s )
 		{
 			return s == null ? "" : s.TrimEnd(' ');
 		}
@@ -55,11 +55,9 @@ namespace GeneXus.Data.NTier.ADO {
 	}
 	public class CursorDef
 	{
-		public string Name;
 		public Object[] Parms;
 		public CursorDef( string name , string stmt , bool hold , GxErrorMask errMask , bool hasNested , IDataStoreHelper parent , Object[] parms , int fetchSize , GxCacheFrequency cache , bool blobs , bool updates )
 		{
-			Name = name;
 			Parms = parms;
 		}
 	}
@@ -119,10 +117,9 @@ namespace GeneXus.Data.ADO {
 		public void setParameter( int index ,
 		                          Object value )
 		{
-			string name = ((ParDef)def.Parms[index]).Name;
 			if ( leftOut[index] == 0 )
 			{
-				cmd.Parameters.AddWithValue(name, value);
+				cmd.Parameters.AddWithValue(((ParDef)def.Parms[index]).Name, value);
 			}
 		}
 
