@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using GeneXus.Data.ADO;
 using GeneXus.Data.NTier;
 using GeneXus.Programs;
+using GeneXus.Utils;
 using Npgsql;
 namespace Gx0020Example {
 	public class Gx0020Host
@@ -26,7 +27,7 @@ namespace Gx0020Example {
 			Object[] parms = new Object[] {minId, "", "", "", "", from, to, to};
 			for ( int i = 0 ; i < 4 ; i++ )
 			{
-				parms[i + 1] = filters[i].TrimEnd(' ') + "%";
+				parms[i + 1] = StringUtil.RTrim(filters[i]) + "%";
 			}
 			helper.setParameters(cursor, cmd, cursor == 0 ? parms : parms[0..5]);
 			return cmd;
