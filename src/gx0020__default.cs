@@ -26,7 +26,7 @@ namespace GeneXus.Programs {
 			string scmdbuf;
 			// Eight slots cover the eight parameters of the paged cursor; only slots 1 to 4 are
 			// ever set here.
-			short[] GXv_int42 = new short[8];
+			short[] leftOut = new short[8];
 			Object[] GXv_Object43 = new Object[2];
 			scmdbuf = " CustomerEMail, CustomerPhone, CustomerLastName, CustomerName, CustomerId";
 			scmdbuf = scmdbuf + " FROM Customer";
@@ -45,7 +45,7 @@ namespace GeneXus.Programs {
 				// A slot set to 1 marks that filter as left out of the SQL, so its parameter in
 				// the cursor definition is skipped; slot 0, the minimum customer number, is never
 				// marked because that condition is always present.
-				GXv_int42[1] = 1;
+				leftOut[1] = 1;
 			}
 			if ( ! String.IsNullOrEmpty(StringUtil.RTrim( AV8cCustomerLastName)) )
 			{
@@ -53,7 +53,7 @@ namespace GeneXus.Programs {
 			}
 			else
 			{
-				GXv_int42[2] = 1;
+				leftOut[2] = 1;
 			}
 			if ( ! String.IsNullOrEmpty(StringUtil.RTrim( AV9cCustomerPhone)) )
 			{
@@ -61,7 +61,7 @@ namespace GeneXus.Programs {
 			}
 			else
 			{
-				GXv_int42[3] = 1;
+				leftOut[3] = 1;
 			}
 			if ( ! String.IsNullOrEmpty(StringUtil.RTrim( AV10cCustomerEMail)) )
 			{
@@ -69,7 +69,7 @@ namespace GeneXus.Programs {
 			}
 			else
 			{
-				GXv_int42[4] = 1;
+				leftOut[4] = 1;
 			}
 			sOrderString += " ORDER BY CustomerId";
 			string sDynamicFilter;
@@ -77,7 +77,7 @@ namespace GeneXus.Programs {
 			// on, capped at 1e9; e.g. from 20, to 10 yields rows 21 to 30.
 			sDynamicFilter = "SELECT "+ scmdbuf+ sWhereString+ ""+ sOrderString+ " OFFSET :GXPagingFrom2 LIMIT CASE WHEN :GXPagingTo2 > 0 THEN :GXPagingTo2 ELSE 1e9 END";
 			GXv_Object43[0] = sDynamicFilter;
-			GXv_Object43[1] = GXv_int42;
+			GXv_Object43[1] = leftOut;
 			return GXv_Object43 ;
 		}
 
@@ -95,7 +95,7 @@ namespace GeneXus.Programs {
 			string scmdbuf;
 			// Five slots match the five parameters of the count cursor, which has no paging
 			// placeholders.
-			short[] GXv_int44 = new short[5];
+			short[] leftOut = new short[5];
 			Object[] GXv_Object45 = new Object[2];
 			// The count uses the same conditions as the paged query so the total matches the rows
 			// the list can page through.
@@ -107,7 +107,7 @@ namespace GeneXus.Programs {
 			}
 			else
 			{
-				GXv_int44[1] = 1;
+				leftOut[1] = 1;
 			}
 			if ( ! String.IsNullOrEmpty(StringUtil.RTrim( AV8cCustomerLastName)) )
 			{
@@ -115,7 +115,7 @@ namespace GeneXus.Programs {
 			}
 			else
 			{
-				GXv_int44[2] = 1;
+				leftOut[2] = 1;
 			}
 			if ( ! String.IsNullOrEmpty(StringUtil.RTrim( AV9cCustomerPhone)) )
 			{
@@ -123,7 +123,7 @@ namespace GeneXus.Programs {
 			}
 			else
 			{
-				GXv_int44[3] = 1;
+				leftOut[3] = 1;
 			}
 			if ( ! String.IsNullOrEmpty(StringUtil.RTrim( AV10cCustomerEMail)) )
 			{
@@ -131,12 +131,12 @@ namespace GeneXus.Programs {
 			}
 			else
 			{
-				GXv_int44[4] = 1;
+				leftOut[4] = 1;
 			}
 			string sDynamicFilter;
 			sDynamicFilter = scmdbuf+ sWhereString;
 			GXv_Object45[0] = sDynamicFilter;
-			GXv_Object45[1] = GXv_int44;
+			GXv_Object45[1] = leftOut;
 			return GXv_Object45 ;
 		}
 
