@@ -27,7 +27,6 @@ namespace GeneXus.Programs {
 			// Eight slots cover the eight parameters of the paged cursor; only slots 1 to 4 are
 			// ever set here.
 			short[] leftOut = new short[8];
-			Object[] GXv_Object43 = new Object[2];
 			scmdbuf = " CustomerEMail, CustomerPhone, CustomerLastName, CustomerName, CustomerId";
 			scmdbuf = scmdbuf + " FROM Customer";
 			string sOrderString = "";
@@ -76,9 +75,7 @@ namespace GeneXus.Programs {
 			// The LIMIT CASE means a GXPagingTo2 of zero or less returns every row from the offset
 			// on, capped at 1e9; e.g. from 20, to 10 yields rows 21 to 30.
 			sDynamicFilter = "SELECT "+ scmdbuf+ sWhereString+ ""+ sOrderString+ " OFFSET :GXPagingFrom2 LIMIT CASE WHEN :GXPagingTo2 > 0 THEN :GXPagingTo2 ELSE 1e9 END";
-			GXv_Object43[0] = sDynamicFilter;
-			GXv_Object43[1] = leftOut;
-			return GXv_Object43 ;
+			return new Object[] {sDynamicFilter, leftOut} ;
 		}
 
 		protected  Object[] conditional_H000U3(GeneXus.Application.IGxContext context, string AV7cCustomerName ,
@@ -96,7 +93,6 @@ namespace GeneXus.Programs {
 			// Five slots match the five parameters of the count cursor, which has no paging
 			// placeholders.
 			short[] leftOut = new short[5];
-			Object[] GXv_Object45 = new Object[2];
 			// The count uses the same conditions as the paged query so the total matches the rows
 			// the list can page through.
 			scmdbuf = "SELECT COUNT(*) FROM Customer";
@@ -135,9 +131,7 @@ namespace GeneXus.Programs {
 			}
 			string sDynamicFilter;
 			sDynamicFilter = scmdbuf+ sWhereString;
-			GXv_Object45[0] = sDynamicFilter;
-			GXv_Object45[1] = leftOut;
-			return GXv_Object45 ;
+			return new Object[] {sDynamicFilter, leftOut} ;
 		}
 
 		public override Object [] getDynamicStatement(int cursor, GeneXus.Application.IGxContext context, Object [] dynConstraints)
