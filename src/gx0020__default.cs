@@ -74,7 +74,7 @@ namespace GeneXus.Programs {
 			string sDynamicFilter;
 			// The LIMIT CASE means a GXPagingTo2 of zero or less returns every row from the offset
 			// on, capped at 1e9; e.g. from 20, to 10 yields rows 21 to 30.
-			sDynamicFilter = "SELECT "+ scmdbuf+ sWhereString+ ""+ sOrderString+ " OFFSET :GXPagingFrom2 LIMIT CASE WHEN :GXPagingTo2 > 0 THEN :GXPagingTo2 ELSE 1e9 END";
+			sDynamicFilter = "SELECT "+ scmdbuf+ sWhereString+ sOrderString+ " OFFSET :GXPagingFrom2 LIMIT CASE WHEN :GXPagingTo2 > 0 THEN :GXPagingTo2 ELSE 1e9 END";
 			return new Object[] {sDynamicFilter, leftOut} ;
 		}
 
